@@ -1,0 +1,41 @@
+using System;
+using Ticketing.Mobile.UI.Animations;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Ticketing.Mobile.UI.Controllers
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class TabbedNavigationBar : Grid
+    {
+        public static readonly BindableProperty TitleProperty =
+            BindableProperty.Create(nameof(TitleLabel), typeof(string), typeof(TabbedNavigationBar), string.Empty,
+            BindingMode.OneWay, null, (bindable, value, newValue) =>
+            {
+                TabbedNavigationBar _bar = (TabbedNavigationBar)bindable;
+                // Fires only when the value changes; the animation is not awaited, so each change
+                // starts its own fade.
+                HandleTitleAnimation(newValue as string, _bar.TitleLabel);
+            });
+
+        public string Title
+        {
+            get => (string)GetValue(TitleProperty);
+            set => SetValue(TitleProperty, value);
+        }
+
+        public TabbedNavigationBar()
+        {
+            InitializeComponent();
+        }
+
+        private async static void HandleTitleAnimation(string _title, Label _titleLabel)
+        {
+            await ViewAnimations.FadeOut(_titleLabel, 200u);
+            // Text changes only after the fade-out ends, so the old title is never shown fading
+            // in.
+            _titleLabel.Text = _title;
+            await ViewAnimations.FadeIn(_titleLabel, 200u);
+        }
+    }
+}
