@@ -8,6 +8,7 @@ namespace Ticketing.Mobile.Common.Enums
         SimpleTicket = 1,
         SeasonTicket = 2,
         SingleEventPackage = 3,
-        MultipleEventsPackage = 4
+        MultipleEventsPackage = 4,
+        Future = 5
     }
 }

@@ -1,0 +1,26 @@
+namespace Ticketing.Mobile.Common.Dto
+{
+    /// <summary>
+    /// Profile fields sent with updateProfile.
+    /// </summary>
+    public class CustomerUpdateDto
+    {
+        public int CustomerId { get; set; }
+        public int CountryId { get; set; }
+        public string BuildingName { get; set; }
+        public string BuildingNumber { get; set; }
+        public bool Company { get; set; }
+        public string CompanyEmail { get; set; }
+        public string CompanyName { get; set; }
+        public string CompanyPhone { get; set; }
+        public string CompanyRegVatNo { get; set; }
+        public string District { get; set; }
+        public bool IsMarketingAccepted { get; set; }
+        public bool IsThirdPartyAccepted { get; set; }
+        public string Mobile { get; set; }
+        public string Municipality { get; set; }
+        public string Phone { get; set; }
+        public string PostalCode { get; set; }
+        public string Street { get; set; }
+    }
+}
