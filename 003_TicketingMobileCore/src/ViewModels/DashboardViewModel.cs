@@ -20,11 +20,9 @@ using Ticketing.Mobile.Core.Services.Interface;
 using Ticketing.Mobile.Core.Settings;
 using Ticketing.Mobile.Core.Storage;
 using Ticketing.Mobile.Core.ViewModels.CommonItemViewModels;
-using Ticketing.Mobile.Core.ViewModels.Tickets;
 using Ticketing.Mobile.Core.ViewModels.Settings;
 using Ticketing.Mobile.Core.ViewModels.Settings.Profile;
 using Xamarin.Forms;
-using Ticketing.Mobile.Core.Identity;
 
 namespace Ticketing.Mobile.Core.ViewModels
 {
@@ -59,6 +57,13 @@ namespace Ticketing.Mobile.Core.ViewModels
                 RaisePropertyChanged(() => Title);
             }
         }
+
+        /// <summary>
+        /// The dashboard's tabs bind their pages to these; each page works on the dashboard itself.
+        /// </summary>
+        public DashboardViewModel LoyaltyViewModel => this;
+        public DashboardViewModel MyTicketsViewModel => this;
+        public DashboardViewModel SettingsViewModel => this;
 
         public DashboardViewModel()
         {

@@ -6,7 +6,6 @@ using Ticketing.Mobile.Common.Dto;
 using Ticketing.Mobile.Common.Enums;
 using Ticketing.Mobile.Core.Network;
 using Ticketing.Mobile.Core.Resources;
-using Ticketing.Mobile.Core.Resources.Languages;
 using Ticketing.Mobile.Core.Services.Interface;
 using Ticketing.Mobile.Core.Storage;
 

@@ -15,7 +15,7 @@ namespace Ticketing.Mobile.Core.ViewModels
     using Ticketing.Mobile.Core.Network;
     using Ticketing.Mobile.Core.ViewModels.Common;
     using Services.Interface;
-    using Settings;
+    using Ticketing.Mobile.Core.Settings;
 
     public class LoginViewModel : BaseViewModel
     {
@@ -48,6 +48,10 @@ namespace Ticketing.Mobile.Core.ViewModels
         MvxCommand goForgotPass;
 
         public MvxCommand GoForgotPass { get => goForgotPass; set { if (Equals(goForgotPass, value)) return; goForgotPass = value; RaisePropertyChanged(nameof(GoForgotPass)); } }
+
+        MvxCommand goTeamSelection;
+
+        public MvxCommand GoTeamSelection { get => goTeamSelection; set { if (Equals(goTeamSelection, value)) return; goTeamSelection = value; RaisePropertyChanged(nameof(GoTeamSelection)); } }
 
         TeamModel _selectedTeam = new TeamModel();
 
@@ -131,6 +135,7 @@ namespace Ticketing.Mobile.Core.ViewModels
             });
 
             GoForgotPass = new MvxCommand(ForgotPassHandle);
+            GoTeamSelection = new MvxCommand(HandleTeamSelection);
             // Runs without being awaited, so the constructor returns before the teams arrive and
             // TeamsList stays null until then.
             LoadData();
@@ -213,6 +218,7 @@ namespace Ticketing.Mobile.Core.ViewModels
                 }).ToArray(),
                 ItemTypeTitle = "Teams"
             };
+            req.SelectedItem = req.Source?.FirstOrDefault(x => x.Id == SelectedTeam.PortalId.ToString());
 
             var result = await Navigation.Navigate<CommonCollectionSelectionViewModel, CommonCollectionSelectionViewModelParam, CommonCollectionItemModel>(req);
 

@@ -15,10 +15,8 @@ using Ticketing.Mobile.Core.Network;
 using Ticketing.Mobile.Core.Resources;
 using Ticketing.Mobile.Core.Services.Interface;
 using Ticketing.Mobile.Core.Storage;
-using Ticketing.Mobile.Core.Validators;
 using Ticketing.Mobile.Core.ViewModels.Settings;
 using Ticketing.Mobile.Core.ViewModels.Settings.Profile;
-using Ticketing.Mobile.Core.Identity;
 
 namespace Ticketing.Mobile.Core.ViewModels
 {

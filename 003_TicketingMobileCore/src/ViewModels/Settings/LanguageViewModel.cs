@@ -5,7 +5,6 @@ using MvvmCross.Commands;
 using Plugin.SecureStorage;
 using Ticketing.Mobile.Core.ViewModels.Settings.Profile;
 using Ticketing.Mobile.Core.Network;
-using Ticketing.Mobile.Api.Dto;
 using Ticketing.Mobile.Core.Dialogs;
 using MvvmHelpers.Commands;
 using AiForms.Dialogs;
