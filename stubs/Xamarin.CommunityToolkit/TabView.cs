@@ -70,8 +70,9 @@ namespace Xamarin.CommunityToolkit.UI.Views
                 _strip.Children.Clear();
                 foreach (var item in TabItems)
                     _strip.Children.Add(item);
+                // The first tab is shown from the start; only a change of tab raises SelectionChanged.
                 if (_selectedIndex < 0 && TabItems.Count > 0)
-                    SelectedIndex = 0;
+                    Select(0);
             };
         }
 
@@ -105,12 +106,17 @@ namespace Xamarin.CommunityToolkit.UI.Views
                 if (value == _selectedIndex || value < 0 || value >= TabItems.Count)
                     return;
                 var old = _selectedIndex;
-                _selectedIndex = value;
-                for (var i = 0; i < TabItems.Count; i++)
-                    TabItems[i].IsSelected = i == value;
-                _contentHost.Content = TabItems[value].Content;
+                Select(value);
                 SelectionChanged?.Invoke(this, new TabSelectionChangedEventArgs { NewPosition = value, OldPosition = old });
             }
+        }
+
+        void Select(int index)
+        {
+            _selectedIndex = index;
+            for (var i = 0; i < TabItems.Count; i++)
+                TabItems[i].IsSelected = i == index;
+            _contentHost.Content = TabItems[index].Content;
         }
     }
 }
