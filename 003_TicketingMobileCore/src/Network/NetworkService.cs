@@ -3,6 +3,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Threading.Tasks;
 using Refit;
@@ -38,7 +39,12 @@ namespace Ticketing.Mobile.Core.Network
         {
             try
             {
-                return await call(_api);
+                var result = await call(_api);
+                // Refit hands back a request that could not be sent (no connection, a refused refresh)
+                // inside the response; it is raised here instead.
+                if (result is IApiResponse { Error: ApiRequestException { InnerException: Exception inner } })
+                    ExceptionDispatchInfo.Capture(inner).Throw();
+                return result;
             }
             catch (HttpRequestException e)
             {
