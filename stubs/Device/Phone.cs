@@ -94,7 +94,7 @@ namespace DeviceStandIn
                 if (Dialog.Instance.OpenDialogs.Count > 0)
                     return;
                 var pages = (Application.Current?.MainPage as NavigationPage)?.Pages.ToList() ?? new List<Page> { CurrentPage };
-                if (!Loading.Instance.IsShowing && !(CurrentPage is Ticketing.Mobile.UI.Pages.SplashScreenPage)
+                if (!Loading.Instance.IsShowing && (_rooted || !(CurrentPage is Ticketing.Mobile.UI.Pages.SplashScreenPage))
                     && !pages.Concat(PopupNavigation.Instance.PopupStack).Any(p => p?.BindingContext is BaseViewModel vm && vm.IsBusy))
                     return;
             }
