@@ -89,7 +89,7 @@ namespace DeviceStandIn
             while (DateTime.UtcNow < until)
             {
                 Thread.Sleep(50);
-                if (_main.IsBusy || DateTime.UtcNow - _main.LastWork < TimeSpan.FromMilliseconds(600))
+                if (_main.IsBusy || DateTime.UtcNow - _main.LastWork < TimeSpan.FromMilliseconds(900))
                     continue;
                 if (Dialog.Instance.OpenDialogs.Count > 0)
                     return;
