@@ -65,7 +65,7 @@ namespace DeviceStandIn
             OnMain(() =>
             {
                 Setup = new MvxFormsSetup<Ticketing.Mobile.Core.App, Ticketing.Mobile.UI.App>();
-                Setup.Start().ContinueWith(t => { if (t.IsFaulted) Console.Error.WriteLine(t.Exception); });
+                Setup.Start().ContinueWith(start => Console.Error.WriteLine($"start failed: {start.Exception}"), TaskContinuationOptions.OnlyOnFaulted);
             });
             WaitSettled();
         }

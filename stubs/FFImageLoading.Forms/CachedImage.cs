@@ -34,7 +34,6 @@ namespace FFImageLoading.Forms
     {
         public static readonly BindableProperty SourceProperty = BindableProperty.Create(nameof(Source), typeof(ImageSource), typeof(CachedImage), null, propertyChanged: (b, o, n) => ((CachedImage)b).Load());
 
-        [TypeConverter(typeof(ImageSourceConverter))]
         public ImageSource Source { get => (ImageSource)GetValue(SourceProperty); set => SetValue(SourceProperty, value); }
 
         public Aspect Aspect { get; set; }

@@ -52,8 +52,8 @@ namespace MvvmCross.Forms.Presenters
                 }
                 else
                     _application.MainPage = page;
-                foreach (var old in (oldRoot as NavigationPage)?.Pages.ToList() ?? (oldRoot == null ? new System.Collections.Generic.List<Page>() : new System.Collections.Generic.List<Page> { oldRoot }))
-                    (old.BindingContext as IMvxViewModel)?.ViewDestroy(true);
+                foreach (var old in (oldRoot as NavigationPage)?.Pages ?? new[] { oldRoot })
+                    (old?.BindingContext as IMvxViewModel)?.ViewDestroy(true);
             }
             UpdateVisiblePage();
         }

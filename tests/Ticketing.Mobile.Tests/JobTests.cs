@@ -158,12 +158,7 @@ namespace Ticketing.Mobile.Tests
         public void ChangePassword_RightOldPasswordChangesItKeepsSessionAndCloses()
         {
             using var app = new TestApp();
-            app.Start().SignIn();
-            app.Tap("tab: Settings");
-            app.Tap("Change password");
-            app.Type("Enter old password", "anna-pass");
-            app.Type("Create new password", "new-pass");
-            app.Type("Confirm new password", "new-pass");
+            app.Start().FillChangePassword("anna-pass", "new-pass", "new-pass");
             Assert.Contains("label: Success", app.Tap("button: Create password"));
             Assert.StartsWith("== DashboardPage", app.Tap("button: Ok"));
             Assert.Equal("new-pass", app.Anna.Password);

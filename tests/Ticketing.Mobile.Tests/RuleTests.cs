@@ -58,12 +58,7 @@ namespace Ticketing.Mobile.Tests
         public void ChangePassword_DifferingPasswordsOrWrongOldPassword_ChangeNothing()
         {
             using var app = new TestApp();
-            app.Start().SignIn();
-            app.Tap("tab: Settings");
-            app.Tap("Change password");
-            app.Type("Enter old password", "anna-pass");
-            app.Type("Create new password", "new-pass");
-            app.Type("Confirm new password", "other-pass");
+            app.Start().FillChangePassword("anna-pass", "new-pass", "other-pass");
             Assert.Contains("label: Passwords not match", app.Tap("button: Create password"));
             app.Tap("button: Ok");
             app.Type("Enter old password", "wrong-pass");

@@ -80,6 +80,19 @@ namespace Ticketing.Mobile.Tests
             return int.Parse(line.Substring(1, line.IndexOf(']') - 1));
         }
 
+        /// <summary>
+        /// Signs in and fills the Change password page from the Settings tab.
+        /// </summary>
+        public void FillChangePassword(string oldPassword, string newPassword, string confirmedPassword)
+        {
+            SignIn();
+            Tap("tab: Settings");
+            Tap("Change password");
+            Type("Enter old password", oldPassword);
+            Type("Create new password", newPassword);
+            Type("Confirm new password", confirmedPassword);
+        }
+
         public T Resolve<T>() where T : class => Mvx.IoCProvider.Resolve<T>();
 
         public Ticketing.Mobile.Core.Data.Models.Identity Identity => Resolve<IIdentityService>().Identity;
