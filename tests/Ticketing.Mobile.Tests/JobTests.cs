@@ -180,10 +180,10 @@ namespace Ticketing.Mobile.Tests
         [Fact]
         public void Session_ExpiredTokenIsRefreshedOnceAndTheCallRetried()
         {
-            using var app = new TestApp(tokenSeconds: 1);
+            using var app = new TestApp();
             app.Start().SignIn();
             var expired = app.Identity.Token;
-            app.WaitForTokenExpiry(1);
+            app.ExpireTokens();
             Assert.Contains("Season pass", app.Do($"pull {app.Number("pull to refresh")}"));
             Assert.NotEqual(expired, app.Identity.Token);
         }

@@ -1,6 +1,9 @@
+using System;
 using System.Collections;
 using System.Reflection;
+using System.Threading;
 using System.Threading.Tasks;
+using Ticketing.Mobile.Core.Network;
 using Ticketing.Mobile.Core.Resources;
 using Ticketing.Mobile.Core.Services;
 using Ticketing.Mobile.Core.Services.Interface;
@@ -86,9 +89,21 @@ namespace Ticketing.Mobile.Tests
         [Fact]
         public void Session_ConcurrentUnauthorizedCalls_ShareOneRefresh()
         {
-            using var app = new TestApp(tokenSeconds: 1);
+            using var app = new TestApp();
             app.Start().SignIn();
-            app.WaitForTokenExpiry(1);
+            app.ExpireTokens();
+            // The resolver is let in once all three 401s are back, so that all of them come while the refresh runs.
+            var network = app.Resolve<INetworkService>();
+            var resolve = (Func<string, Task<bool>>)typeof(NetworkService).GetField("_onUnAuthorizedResolver", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(network);
+            var unauthorized = 0;
+            var allBack = new TaskCompletionSource<bool>();
+            network.SetOnUnAuthorizedResolver(async url =>
+            {
+                if (Interlocked.Increment(ref unauthorized) == 3)
+                    allBack.SetResult(true);
+                await allBack.Task;
+                return await resolve(url);
+            });
             var data = app.Resolve<IDataService>();
             var calls = app.Phone.OnMain(() => Task.WhenAll(data.GetActiveTickets(), data.GetActiveTickets(), data.GetActiveTickets()));
             Assert.All(calls.GetAwaiter().GetResult(), result => Assert.True(result.Succeeded));

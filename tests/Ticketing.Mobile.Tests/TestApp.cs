@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
+using System.Reflection;
 using DeviceStandIn;
 using Microsoft.AspNetCore.Builder;
 using MvvmCross;
@@ -29,10 +29,10 @@ namespace Ticketing.Mobile.Tests
         public Phone Phone { get; private set; }
         public string Screen { get; private set; }
 
-        public TestApp(int tokenSeconds = 3600, Action<ApiData> changeData = null)
+        public TestApp(Action<ApiData> changeData = null)
         {
             changeData?.Invoke(Data);
-            Server = new ApiServer(Data, TimeSpan.FromSeconds(tokenSeconds));
+            Server = new ApiServer(Data, TimeSpan.FromHours(1));
             _web = Server.Build("http://127.0.0.1:0/Ticketing");
             _web.StartAsync().GetAwaiter().GetResult();
             Environment.SetEnvironmentVariable("TICKETING_API_URL", _web.Urls.First() + "/Ticketing");
@@ -97,7 +97,16 @@ namespace Ticketing.Mobile.Tests
 
         public Ticketing.Mobile.Core.Data.Models.Identity Identity => Resolve<IIdentityService>().Identity;
 
-        public void WaitForTokenExpiry(int tokenSeconds) => Thread.Sleep(tokenSeconds * 1000 + 200);
+        /// <summary>
+        /// Ends the lifetime of every access token that the server stand-in has issued.
+        /// </summary>
+        public void ExpireTokens()
+        {
+            var issued = (Dictionary<string, (Customer Customer, DateTime Expires)>)typeof(ApiServer)
+                .GetField("_accessTokens", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Server);
+            foreach (var token in issued.Keys.ToList())
+                issued[token] = (issued[token].Customer, DateTime.UtcNow);
+        }
 
         public void Dispose()
         {
