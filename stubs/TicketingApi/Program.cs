@@ -109,7 +109,7 @@ namespace TicketingApi
             api.MapGet("/customerLoyalty/GetCustomerLoyaltyData", ctx => Authorized(ctx, c =>
                 ctx.Request.Query["customerId"] != c.CustomerId.ToString()
                     ? Fail(ctx, 403, "Not your loyalty data")
-                    : Send(ctx, 200, new GenericListData<LoayltyDetailsDto> { Data = new[] { c.Loyalty ?? new LoayltyDetailsDto() }, StatusCode = 200, IsSuccess = true })));
+                    : Send(ctx, 200, new GenericListData<LoayltyDetailsDto> { Data = c.Loyalty == null ? new LoayltyDetailsDto[0] : new[] { c.Loyalty }, StatusCode = 200, IsSuccess = true })));
             api.MapPost("/Identity/customer/changePassword", ctx => Authorized(ctx, async c =>
             {
                 var dto = await Body<ChangeUserPasswordDto>(ctx);

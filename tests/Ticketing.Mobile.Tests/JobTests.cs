@@ -93,6 +93,9 @@ namespace Ticketing.Mobile.Tests
             Assert.Contains("rotation 90", app.Tap("Rotate"));
             Assert.DoesNotContain("popup", app.Tap("Tap to close"));
             Assert.Equal(0.5f, app.Phone.Brightness.Level);
+            app.Do($"tap {app.Number("tap: Barcode")}");
+            Assert.DoesNotContain("popup", app.Do("back"));
+            Assert.Equal(0.5f, app.Phone.Brightness.Level);
         }
 
         [Fact]
@@ -105,6 +108,8 @@ namespace Ticketing.Mobile.Tests
                 var screen = app.Start().SignIn();
                 Assert.Contains("[1] tab: Loyalty (selected)", screen);
                 Assert.Contains("label: 320\nlabel: Active points\nlabel: 80\nlabel: Used points", screen);
+                app.Anna.Loyalty = null;
+                Assert.False(app.Phone.OnMain(() => app.Resolve<IDataService>().GetLoyaltyDetails(101)).GetAwaiter().GetResult().Succeeded);
             }
             finally
             {
@@ -159,10 +164,14 @@ namespace Ticketing.Mobile.Tests
         {
             using var app = new TestApp();
             app.Start().FillChangePassword("anna-pass", "new-pass", "new-pass");
+            var identity = app.Identity;
+            identity.BuildingName = "Harbour House";
+            app.Resolve<IIdentityService>().SetIdentity(identity);
             Assert.Contains("label: Success", app.Tap("button: Create password"));
             Assert.StartsWith("== DashboardPage", app.Tap("button: Ok"));
             Assert.Equal("new-pass", app.Anna.Password);
             Assert.NotNull(app.Identity.Token);
+            Assert.Equal("Harbour House", app.Identity.BuildingName);
         }
 
         [Fact]

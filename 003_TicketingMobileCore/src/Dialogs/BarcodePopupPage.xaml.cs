@@ -43,6 +43,12 @@ namespace Ticketing.Mobile.Core.Dialogs
             tempBrightness = _brightnessService.GetBrightness();
             _brightnessService.SetBrightness(1); //set brightness to maximum
         }
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            // The back button and a background tap close the popup without ClosePopup.
+            _brightnessService.SetBrightness(tempBrightness);
+        }
         async Task DisplayBarcode()
         {
             // The barcode starts hidden in XAML and is shown 500 ms later.
@@ -51,7 +57,7 @@ namespace Ticketing.Mobile.Core.Dialogs
         }
         void ClosePopup(object sender, EventArgs e)
         {
-            // Restore before popping; this is the only place the saved brightness is written back.
+            // Restore before popping; OnDisappearing writes the saved brightness back again.
             _brightnessService.SetBrightness(tempBrightness);
             PopupNavigation.Instance.PopAsync();
         }

@@ -189,7 +189,7 @@ namespace Ticketing.Mobile.Core.Services
             return new DataProcessingResult<bool>
             {
                 Succeeded = succeded,
-                ErrorMessage = result.Content?.ErrorMessage
+                ErrorMessage = result?.Content?.ErrorMessage
             };
         }
 
@@ -226,13 +226,13 @@ namespace Ticketing.Mobile.Core.Services
         }
 
         /// <summary>
-        /// Only the first loyalty entry is returned; an empty list would make First throw.
+        /// Only the first loyalty entry is returned; an empty list gives an unsuccessful result.
         /// </summary>
         public async Task<DataProcessingResult<Common.Dto.LoayltyDetailsDto>> GetLoyaltyDetails(int customerId)
         {
             var res = await _network.ProcessApi(api => api.LoyatyDetails(customerId));
 
-            if (res.Data != null)
+            if (res.Data?.Any() == true)
             {
                 return new DataProcessingResult<Common.Dto.LoayltyDetailsDto>
                 {
@@ -267,8 +267,8 @@ namespace Ticketing.Mobile.Core.Services
 
             return new DataProcessingResult<UserInfoDto>
             {
-                Succeeded = res.IsSuccessStatusCode,
-                Result = res.Content?.Data
+                Succeeded = res?.IsSuccessStatusCode == true,
+                Result = res?.Content?.Data
             };
 
         }
@@ -289,7 +289,7 @@ namespace Ticketing.Mobile.Core.Services
 
             return new DataProcessingResult<bool>
             {
-                Succeeded = res.IsSuccessStatusCode && res.Content.IsSuccess,
+                Succeeded = res.IsSuccessStatusCode && res.Content?.IsSuccess != false,
                 Result = res.Content?.Data != null
             };
         }

@@ -232,9 +232,9 @@ namespace Ticketing.Mobile.Core.ViewModels
                     default:
                         try
                         {
-                            // Blocks on the custom handler's task through .Result. An exception it
-                            // throws is caught below.
-                            if (onErrorCustomHandler?.Invoke(ex)?.Result == true)
+                            // Awaits the custom handler's task. An exception it throws is caught
+                            // below.
+                            if (onErrorCustomHandler != null && await onErrorCustomHandler(ex))
                             {
                                 result.ErrorMessage = ex.Message;
                                 result.ErrorType = DataProcessingErrorTypes.CustomHandled;
@@ -305,7 +305,8 @@ namespace Ticketing.Mobile.Core.ViewModels
 
 
             // showLoading defaults to true here, unlike the other overload.
-            var result = await TryDataProcessing<DataProcessingResult>(async () => await func(DataService), presentBusyState, onErrorCustomHandler, showLoading);
+            var result = await TryDataProcessing<DataProcessingResult>(async () => await func(DataService), presentBusyState, onErrorCustomHandler, showLoading)
+                ?? new DataProcessingResult<DataProcessingResult>();
             if (result.Result is DataProcessingResult<T> resultResult)
                 return resultResult;
             // A null inner result gives an empty result, which reads as not succeeded.

@@ -105,16 +105,33 @@ namespace Ticketing.Mobile.Core.ViewModels.Settings.Profile
 					Description = "Password was changed successfully",
 					OkButtonText = "Ok"
 				});
-				// The refreshed identity copies only these profile fields; anything else on the
-				// old identity, such as SelectedTeamPortalId, is left at its default.
+				// The refreshed identity copies every field of the old identity, the session included.
 				var newIdentity = new Identity()
 				{
 					Id = Identity.Identity.Id,
+					Token = Identity.Identity.Token,
+					RefreshToken = Identity.Identity.RefreshToken,
+					SelectedTeamPortalId = Identity.Identity.SelectedTeamPortalId,
 					Email = Identity.Identity.Email,
 					FirstName = Identity.Identity.FirstName,
 					LastName = Identity.Identity.LastName,
 					Phone = Identity.Identity.Phone,
-					FanCardId = Identity.Identity.FanCardId
+					FanCardId = Identity.Identity.FanCardId,
+					CountryId = Identity.Identity.CountryId,
+					BuildingName = Identity.Identity.BuildingName,
+					BuildingNumber = Identity.Identity.BuildingNumber,
+					Company = Identity.Identity.Company,
+					CompanyEmail = Identity.Identity.CompanyEmail,
+					CompanyName = Identity.Identity.CompanyName,
+					CompanyPhone = Identity.Identity.CompanyPhone,
+					CompanyRegVatNo = Identity.Identity.CompanyRegVatNo,
+					District = Identity.Identity.District,
+					IsMarketingAccepted = Identity.Identity.IsMarketingAccepted,
+					IsThirdPartyAccepted = Identity.Identity.IsThirdPartyAccepted,
+					Mobile = Identity.Identity.Mobile,
+					Municipality = Identity.Identity.Municipality,
+					PostalCode = Identity.Identity.PostalCode,
+					Street = Identity.Identity.Street
 				};
 				Identity.UpdateIdentity(newIdentity);
 				// The screen closes only on success; on failure it stays open with the inputs
