@@ -3,6 +3,7 @@ using Ticketing.Mobile.Core.Services;
 using Ticketing.Mobile.Core.Services.Interface;
 using Ticketing.Mobile.Core.Settings;
 using Ticketing.Mobile.Core.ViewModels;
+using Ticketing.Mobile.UI.Extensions;
 using Xamarin.Forms;
 using Xunit;
 
@@ -27,6 +28,7 @@ namespace Ticketing.Mobile.Tests
         {
             using var app = new TestApp();
             Assert.StartsWith("== LoginPage", app.Start().Tap("button: Login"));
+            Assert.NotNull(EmbeddedHelper.GetResource(AppSettings.PreAssignedTeam.PortalCode + ".svg"));
         }
 
         [Fact]

@@ -18,7 +18,7 @@ namespace Ticketing.Mobile.UI.Controllers
         /// set to a non-empty string.
         /// </summary>
         public static readonly BindableProperty TitleProperty = BindableProperty.Create(
-            "TitleLabel",
+            "Title",
             typeof( string ),
             typeof( BackNavigationBar ),
             string.Empty, defaultBindingMode: BindingMode.TwoWay,

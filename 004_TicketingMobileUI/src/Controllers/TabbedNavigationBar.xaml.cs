@@ -9,7 +9,7 @@ namespace Ticketing.Mobile.UI.Controllers
     public partial class TabbedNavigationBar : Grid
     {
         public static readonly BindableProperty TitleProperty =
-            BindableProperty.Create(nameof(TitleLabel), typeof(string), typeof(TabbedNavigationBar), string.Empty,
+            BindableProperty.Create(nameof(Title), typeof(string), typeof(TabbedNavigationBar), string.Empty,
             BindingMode.OneWay, null, (bindable, value, newValue) =>
             {
                 TabbedNavigationBar _bar = (TabbedNavigationBar)bindable;
