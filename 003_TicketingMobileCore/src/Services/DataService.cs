@@ -199,7 +199,7 @@ namespace Ticketing.Mobile.Core.Services
 
             return new DataProcessingResult<bool>
             {
-                Succeeded = result.IsSuccessStatusCode
+                Succeeded = result?.IsSuccessStatusCode == true
             };
         }
 
@@ -209,8 +209,8 @@ namespace Ticketing.Mobile.Core.Services
 
             return new DataProcessingResult<System.Collections.Generic.IEnumerable<Common.Dto.TeamDto>>
             {
-                Succeeded = result.IsSuccessStatusCode,
-                Result = result.Content?.Data
+                Succeeded = result?.IsSuccessStatusCode == true,
+                Result = result?.Content?.Data
             };
         }
 
@@ -220,8 +220,8 @@ namespace Ticketing.Mobile.Core.Services
 
             return new DataProcessingResult<System.Collections.Generic.IEnumerable<SoldTicketDto>>
             {
-                Succeeded = result.IsSuccessStatusCode,
-                Result = result.Content?.Data
+                Succeeded = result?.IsSuccessStatusCode == true,
+                Result = result?.Content?.Data
             };
         }
 
@@ -232,7 +232,7 @@ namespace Ticketing.Mobile.Core.Services
         {
             var res = await _network.ProcessApi(api => api.LoyatyDetails(customerId));
 
-            if (res.Data?.Any() == true)
+            if (res?.Data?.Any() == true)
             {
                 return new DataProcessingResult<Common.Dto.LoayltyDetailsDto>
                 {
@@ -279,7 +279,7 @@ namespace Ticketing.Mobile.Core.Services
 
             return new DataProcessingResult<bool>
             {
-                Succeeded = result.IsSuccessStatusCode
+                Succeeded = result?.IsSuccessStatusCode == true
             };
         }
 
@@ -289,8 +289,8 @@ namespace Ticketing.Mobile.Core.Services
 
             return new DataProcessingResult<bool>
             {
-                Succeeded = res.IsSuccessStatusCode && res.Content?.IsSuccess != false,
-                Result = res.Content?.Data != null
+                Succeeded = res?.IsSuccessStatusCode == true && res.Content?.IsSuccess != false,
+                Result = res?.Content?.Data != null
             };
         }
     }
