@@ -16,18 +16,7 @@ namespace Ticketing.Mobile.Core.Storage
 
         public void SetIdentity(Data.Models.Identity identity) => _persistence.Set(IdentityKey, identity);
 
-        /// <summary>
-        /// Stores the new profile fields; the session (tokens and portal) is kept where they are not given.
-        /// </summary>
-        public void UpdateIdentity(Data.Models.Identity identity)
-        {
-            var current = Identity;
-            identity.Token = identity.Token ?? current?.Token;
-            identity.RefreshToken = identity.RefreshToken ?? current?.RefreshToken;
-            if (identity.SelectedTeamPortalId == 0)
-                identity.SelectedTeamPortalId = current?.SelectedTeamPortalId ?? 0;
-            SetIdentity(identity);
-        }
+        public void UpdateIdentity(Data.Models.Identity identity) => SetIdentity(identity);
 
         public void Clear() => _persistence.Remove(IdentityKey);
     }
