@@ -17,16 +17,16 @@ namespace Ticketing.Mobile.Core.Dialogs
 
         float tempBrightness
         {
-            get => sl;
+            get => _tempBrightness;
             set
             {
-                if (sl == value)
+                if (_tempBrightness == value)
                     return;
-                sl = value;
+                _tempBrightness = value;
                 this.OnPropertyChanged();
             }
         }
-        float sl;
+        float _tempBrightness;
 
         public BarcodePopupPage(string code)
         {

@@ -93,9 +93,9 @@ namespace Ticketing.Mobile.Core.ViewModels
 
         public IAsyncCommand GoMainPage => new AsyncCommand(() => Navigation.Navigate<DashboardViewModel>());
 
-        public BaseViewModel(string _title)
+        public BaseViewModel(string title)
         {
-            Title = _title;
+            Title = title;
         }
 
         public async Task<bool> CheckIfRooted()
@@ -103,8 +103,8 @@ namespace Ticketing.Mobile.Core.ViewModels
             if (CrossBreachDetector.IsSupported)
             {
                 // A null answer from the detector counts as not rooted.
-                var IsRooted = CrossBreachDetector.Current.IsRooted().GetValueOrDefault();
-                if (IsRooted)
+                var isRooted = CrossBreachDetector.Current.IsRooted().GetValueOrDefault();
+                if (isRooted)
                 {
                     // The alert is only informational; the caller decides what to do with the
                     // returned flag.
@@ -116,7 +116,7 @@ namespace Ticketing.Mobile.Core.ViewModels
                     });
                 }
 
-                return IsRooted;
+                return isRooted;
             }
             return false;
         }

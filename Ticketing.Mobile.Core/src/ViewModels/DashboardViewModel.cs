@@ -192,16 +192,16 @@ namespace Ticketing.Mobile.Core.ViewModels
             }
         }
 
-        private IEnumerable<CommonItemViewModel<TicketModel>> _MyTickets;
+        private IEnumerable<CommonItemViewModel<TicketModel>> myTickets;
         public IEnumerable<CommonItemViewModel<TicketModel>> MyTickets
         {
-            get => _MyTickets;
+            get => myTickets;
             set
             {
                 if (Equals(MyTickets, value))
                     return;
 
-                _MyTickets = value;
+                myTickets = value;
                 RaisePropertyChanged(() => MyTickets);
             }
         }

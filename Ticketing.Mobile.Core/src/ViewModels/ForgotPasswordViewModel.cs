@@ -16,7 +16,7 @@ namespace Ticketing.Mobile.Core.ViewModels
 
         int portalId;
 
-        int _portalId { get => portalId; set { if (portalId == value) return; portalId = value; RaisePropertyChanged(nameof(_portalId)); } }
+        int PortalId { get => portalId; set { if (portalId == value) return; portalId = value; RaisePropertyChanged(nameof(PortalId)); } }
 
         string email;
         
@@ -36,7 +36,7 @@ namespace Ticketing.Mobile.Core.ViewModels
         /// </summary>
         public override void Prepare(int parameter)
         {
-            _portalId = parameter;
+            PortalId = parameter;
         }
 
         #endregion
@@ -63,7 +63,7 @@ namespace Ticketing.Mobile.Core.ViewModels
                 ResetPasswordPageUrl = string.Empty
             };
 
-            var  res = await TryDataProcessing(x => x.ForgotPassword(forgotPassDto, _portalId), true);
+            var  res = await TryDataProcessing(x => x.ForgotPassword(forgotPassDto, PortalId), true);
             // The screen stays open on failure so the user can correct the address and retry.
             if (res.Succeeded)
                 await Navigation.Close(this);

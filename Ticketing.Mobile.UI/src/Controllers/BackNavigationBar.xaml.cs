@@ -72,7 +72,7 @@ namespace Ticketing.Mobile.UI.Controllers
             set { SetValue( HasHomeButtonProperty, value ); }
         }
 
-        public static readonly BindableProperty HasEditButtonButtonProperty = BindableProperty.Create(
+        public static readonly BindableProperty HasEditButtonProperty = BindableProperty.Create(
             "HasEditButton",
             typeof( bool ),
             typeof( BackNavigationBar ),
@@ -84,8 +84,8 @@ namespace Ticketing.Mobile.UI.Controllers
 
         public bool HasEditButton
         {
-            get { return (bool)GetValue( HasEditButtonButtonProperty ); }
-            set { SetValue( HasEditButtonButtonProperty, value ); }
+            get { return (bool)GetValue( HasEditButtonProperty ); }
+            set { SetValue( HasEditButtonProperty, value ); }
         }
     }
 }

@@ -29,13 +29,13 @@ namespace Ticketing.Mobile.UI.Controllers
             InitializeComponent();
         }
 
-        private async static void HandleTitleAnimation(string _title, Label _titleLabel)
+        private async static void HandleTitleAnimation(string title, Label titleLabel)
         {
-            await ViewAnimations.FadeOut(_titleLabel, 200u);
+            await ViewAnimations.FadeOut(titleLabel, 200u);
             // Text changes only after the fade-out ends, so the old title is never shown fading
             // in.
-            _titleLabel.Text = _title;
-            await ViewAnimations.FadeIn(_titleLabel, 200u);
+            titleLabel.Text = title;
+            await ViewAnimations.FadeIn(titleLabel, 200u);
         }
     }
 }

@@ -9,13 +9,9 @@ namespace Ticketing.Mobile.Core.ViewModels.CommonItemViewModels
     {
         private string _groupName;
 
-        /// <summary>
-        /// The parameter name shadows the backing field, so the value is stored through the
-        /// GroupName setter rather than directly.
-        /// </summary>
-        public CommonGroupViewModel(string _groupName, IEnumerable<CommonItemViewModel> source) : base(source)
+        public CommonGroupViewModel(string groupName, IEnumerable<CommonItemViewModel> source) : base(source)
         {
-            this.GroupName = _groupName;
+            this.GroupName = groupName;
         }
 
         public string GroupName
@@ -44,9 +40,9 @@ namespace Ticketing.Mobile.Core.ViewModels.CommonItemViewModels
     {
         private string _groupName;
 
-        public CommonGroupViewModel(string _groupName, IEnumerable<CommonItemViewModel<T>> source) : base(source)
+        public CommonGroupViewModel(string groupName, IEnumerable<CommonItemViewModel<T>> source) : base(source)
         {
-            this.GroupName = _groupName;
+            this.GroupName = groupName;
         }
 
         public string GroupName

@@ -6,7 +6,7 @@ namespace Ticketing.Mobile.UI.Pages.TappedPages
 {
 	public partial class MyTicketsPage
 	{
-		private sealed partial class g
+		private sealed partial class TemplateLoader
 		{
 			/// <summary>
 			/// The ticket card of the list: bound to a CommonItemViewModel of TicketModel; a tap on its

@@ -69,7 +69,7 @@ namespace Ticketing.Mobile.UI.Pages.TappedPages
 			var itemTemplate = new DataTemplate ();
 			// The array runs from the item template outward through each enclosing container to
 			// the page itself.
-			var templateLoader = new g {
+			var templateLoader = new TemplateLoader {
 				parentValues = new object[] { itemTemplate, mainCollection, refreshView, ticketsFrame, childContainer, parentContainer, this },
 				root = this
 			};
@@ -85,7 +85,7 @@ namespace Ticketing.Mobile.UI.Pages.TappedPages
 			Content = parentContainer;
 		}
 
-		private sealed partial class g
+		private sealed partial class TemplateLoader
 		{
 			internal object[] parentValues;
 			internal MyTicketsPage root;
