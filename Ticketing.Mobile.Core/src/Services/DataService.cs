@@ -44,8 +44,7 @@ namespace Ticketing.Mobile.Core.Services
         private Task<string> ProvideUserToken()
         {
             // A null identity yields a null token, so the request is sent without one.
-            var token = _identity.Identity?.Token;
-            return Task.FromResult(token);
+            return Task.FromResult(_identity.Identity?.Token);
         }
 
         // For each UnAuthorized API Response we must try to ensure a new token (if it is possible) with a call to api/Account/RefreshToken
@@ -256,12 +255,10 @@ namespace Ticketing.Mobile.Core.Services
 
             if (res?.Content?.Data != null)
             {
-                var _content = res.Content.Data;
-
                 var existingIdentity = _identity.Identity;
                 // The customer id from the profile is kept on the identity so later calls such as
                 // loyalty lookup can use it.
-                existingIdentity.Id = _content.CustomerId;
+                existingIdentity.Id = res.Content.Data.CustomerId;
                 _identity.UpdateIdentity(existingIdentity);
             }
 

@@ -204,7 +204,7 @@ namespace Ticketing.Mobile.Core.ViewModels
 
                 // API errors show the response body to the user and return early; the finally
                 // block still clears the busy and loading state.
-                var err = await DialogService.ShowAsync<AlertDialogView>(new
+                await DialogService.ShowAsync<AlertDialogView>(new
                 {
                     Title = "Error",
                     Description = e.Content,

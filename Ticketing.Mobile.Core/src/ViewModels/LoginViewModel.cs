@@ -179,12 +179,12 @@ namespace Ticketing.Mobile.Core.ViewModels
         async void ProcessLogin()
         {
             // Null e-mail or password is sent as an empty string, and the e-mail is trimmed.
-            var result = await TryDataProcessing(x => x.Login(new IdentityDto{ Email = Email?.Trim() ?? "", Password = Password ?? "" }, (int)SelectedTeam.PortalId), true);
+            var result = await TryDataProcessing(x => x.Login(new IdentityDto{ Email = Email?.Trim() ?? "", Password = Password ?? "" }, SelectedTeam.PortalId), true);
             if (result?.Succeeded == true)
             {
                 // The user info result is not checked; navigation to the dashboard follows once
                 // the call returns.
-                var loginResult = await TryDataProcessing(x => x.GetUserInfo((int)SelectedTeam.PortalId), true);
+                await TryDataProcessing(x => x.GetUserInfo(SelectedTeam.PortalId), true);
 
                 await Navigation.Navigate<DashboardViewModel>();
             }
@@ -202,7 +202,7 @@ namespace Ticketing.Mobile.Core.ViewModels
 
             // The default SelectedTeam is a new TeamModel, so this can send that model's portal id
             // when no team was chosen.
-            await Navigation.Navigate<ForgotPasswordViewModel, int>((int)SelectedTeam.PortalId);
+            await Navigation.Navigate<ForgotPasswordViewModel, int>(SelectedTeam.PortalId);
 
         }
 

@@ -12,10 +12,9 @@ namespace Ticketing.Mobile.UI.Controllers
             BindableProperty.Create(nameof(Title), typeof(string), typeof(TabbedNavigationBar), string.Empty,
             BindingMode.OneWay, null, (bindable, value, newValue) =>
             {
-                TabbedNavigationBar _bar = (TabbedNavigationBar)bindable;
                 // Fires only when the value changes; the animation is not awaited, so each change
                 // starts its own fade.
-                HandleTitleAnimation(newValue as string, _bar.TitleLabel);
+                HandleTitleAnimation(newValue as string, ((TabbedNavigationBar)bindable).TitleLabel);
             });
 
         public string Title

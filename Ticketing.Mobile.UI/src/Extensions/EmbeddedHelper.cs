@@ -40,8 +40,7 @@ namespace Ticketing.Mobile.UI.Extensions
         {
             var resourceName = EmbeddedHelper.GetFullResourceName(resourceId);
             // Returns null when no resource matches the name.
-            var stream = typeof(App).GetTypeInfo().Assembly.GetManifestResourceStream($"Ticketing.Mobile.UI.{resourceName}");
-            return stream;
+            return typeof(App).GetTypeInfo().Assembly.GetManifestResourceStream($"Ticketing.Mobile.UI.{resourceName}");
         }
 
         public static Uri LocalResourceUri(string source)
