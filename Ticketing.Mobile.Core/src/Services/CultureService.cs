@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using Ticketing.Mobile.Core.Resources;
 using Ticketing.Mobile.Core.Services.Interface;
+using Ticketing.Mobile.Core.Settings;
 
 namespace Ticketing.Mobile.Core.Services
 {
@@ -12,7 +13,7 @@ namespace Ticketing.Mobile.Core.Services
         public const string DefaultLocale = "en-gb";
 
         private string _currentGlobalLocale = null;
-        private static readonly string[] SupportedLocales = new string[] { "el", "ru", DefaultLocale };
+        private static readonly string[] SupportedLocales = new string[] { AppSettings.GreekLocale, AppSettings.RussianLocale, DefaultLocale };
 
         public CultureService()
         {
@@ -84,7 +85,7 @@ namespace Ticketing.Mobile.Core.Services
         public string GetCurrentCulture()
         {
             // Returns en-gb before any locale was applied, and stores it so later calls agree.
-            return _currentGlobalLocale = _currentGlobalLocale ?? "en-gb";
+            return _currentGlobalLocale = _currentGlobalLocale ?? DefaultLocale;
         }
 
         public string GetSystemLocale()

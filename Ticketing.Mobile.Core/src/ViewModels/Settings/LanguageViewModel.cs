@@ -9,6 +9,7 @@ using Ticketing.Mobile.Core.Dialogs;
 using MvvmHelpers.Commands;
 using AiForms.Dialogs;
 using Ticketing.Mobile.Core.Dialogs.Dialogs;
+using Ticketing.Mobile.Core.Settings;
 using Xamarin.Forms;
 using Device = Xamarin.Forms.Device;
 
@@ -61,19 +62,19 @@ namespace Ticketing.Mobile.Core.ViewModels.Settings
             LanguagesList.Add(new LanguageItem()
             {
                 LanName = "English",
-                LanCode = "en-gb",
+                LanCode = AppSettings.EnglishLocale,
                 LocalImage = "resource://Ticketing.Mobile.UI.Assets.Svgs.ic_flag_uk.svg"
             });
             LanguagesList.Add(new LanguageItem()
             {
                 LanName = "Ελληνικά",
-                LanCode = "el",
+                LanCode = AppSettings.GreekLocale,
                 LocalImage = "resource://Ticketing.Mobile.UI.Assets.Svgs.ic_flag_gr.svg"
             });
             LanguagesList.Add(new LanguageItem()
             {
                 LanName = "Русский",
-                LanCode = "ru",
+                LanCode = AppSettings.RussianLocale,
                 LocalImage = "resource://Ticketing.Mobile.UI.Assets.Svgs.ic_flag_ru.svg"
             });
 			return base.Initialize();
